@@ -66,9 +66,9 @@ public class HealthDisplay : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        // Reads "health" by name from the target's "Mimic-Motion" component at runtime. The target
+        // Reads "health" by name from the target's PlayerController component at runtime. The target
         // must have that component with that member.
-        object health = UnityScript.Lang.UnityRuntimeServices.GetProperty((object)this.target.GetComponent("Mimic-Motion"), "health");
+        object health = UnityScript.Lang.UnityRuntimeServices.GetProperty((object)this.target.GetComponent("PlayerController"), "health");
         // The array index is the health value, so energy00 is health 0 and energy50 is health 50.
         // The slots must stay in this order.
         UnityEngine.Texture2D[] levels = new UnityEngine.Texture2D[]
