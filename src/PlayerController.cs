@@ -372,17 +372,17 @@ public class PlayerController : UnityEngine.MonoBehaviour
 					targetLoc = new UnityEngine.Vector3((float) (this.transform.position.x), ((float) (this.transform.position.y + 2)), (float) (this.transform.position.z));
 					RuntimeServices.SetProperty(UnityScript.Lang.UnityRuntimeServices.GetProperty(instance, "transform"), "position", targetLoc);
 					// charge and myDirection are set late-bound on the component named
-					// "Mimic-Bomb", so that component must expose these members under these exact
+					// "SmokeLauncher", so that component must expose these members under these exact
 					// names.
-					RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"Mimic-Bomb"}), "charge", this.charging);
+					RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"SmokeLauncher"}), "charge", this.charging);
 					if (this.myDirection == 1)
 					{
-						RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"Mimic-Bomb"}), "myDirection", 1);
+						RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"SmokeLauncher"}), "myDirection", 1);
 						this.audio.PlayOneShot(this.sfx_shoot);
 					}
 					else
 					{
-						RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"Mimic-Bomb"}), "myDirection", 0);
+						RuntimeServices.SetProperty(RuntimeServices.Invoke(instance, "GetComponent", new object[] {"SmokeLauncher"}), "myDirection", 0);
 						this.audio.PlayOneShot(this.sfx_shoot);
 					}
 					// The lid stays open for 60 frames after a shot before the close step below
