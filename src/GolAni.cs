@@ -20,6 +20,7 @@ public class GolAni : UnityEngine.MonoBehaviour
     public GolAni()
     {
         this.turning = 180;
+        this.animotion = 1;
     }
     
     public virtual void Start()
