@@ -111,7 +111,7 @@ public static class Game
             sound.SetValue(controls, Clip(sound.Name));
         }
 
-        foreach (var (name, z, shooting) in new[] { ("Gol1", 10f, false), ("Gol2", 40f, true) })
+        foreach (var (name, z, shooting) in new[] { ("Gol1", 12f, false), ("Gol2", 40f, true) })
         {
             var gol = Add(new GameObject(name) { tag = "Enemy" });
             gol.transform.position = new Vector3(0f, 0f, z);
