@@ -40,9 +40,12 @@ namespace UnityEngine
             held = new HashSet<KeyCode>(keys);
             frame++;
             var scripts = scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var script in scripts.Where(started.Add).ToList())
+            foreach (var script in scripts)
             {
-                Send(script, "Start");
+                if (started.Add(script))
+                {
+                    Send(script, "Start");
+                }
             }
             foreach (string message in new[] { "FixedUpdate", "Update" })
             {
@@ -103,7 +106,7 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>Clones a game object with its components and their field values into the scene.</summary>
+        /// <summary>Clones a game object into the scene, with copies of its components and their field values.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var source = (GameObject)original;
