@@ -52,14 +52,14 @@ public class GolAni : UnityEngine.MonoBehaviour
         {
             this.mydirection = 1;
             UnityEngine.Quaternion rotation = this.transform.rotation;
-            rotation.y = 0f;
+            rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
             this.transform.rotation = rotation;
         }
         else
         {
             this.mydirection = 0;
             UnityEngine.Quaternion rotation = this.transform.rotation;
-            rotation.y = 180f;
+            rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
             this.transform.rotation = rotation;
         }
         if (!this.shooting)

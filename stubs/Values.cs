@@ -58,7 +58,7 @@ namespace UnityEngine
             a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
         /// <summary>Turns about z, then x, then y, by angles in degrees.</summary>
-        internal static Quaternion Euler(float x, float y, float z) => Turn(y, 0, 1, 0) * Turn(x, 1, 0, 0) * Turn(z, 0, 0, 1);
+        public static Quaternion Euler(float x, float y, float z) => Turn(y, 0, 1, 0) * Turn(x, 1, 0, 0) * Turn(z, 0, 0, 1);
 
         static Quaternion Turn(float degrees, float x, float y, float z)
         {

@@ -182,6 +182,11 @@ public class JobTests
         shooter.shooting = true;
         Assert.Contains("Gol2 plays React", Play(""));
         Assert.True(shooter.opened);
+        var watcher = Get<GolAni>("Gol1");
+        Assert.Equal(1f, watcher.transform.rotation.y, 3);
+        Play("30 RightArrow", "40 RightArrow Z");
+        Assert.InRange(watcher.turning, 5, 175);
+        Assert.Equal((float)Math.Sin(watcher.turning * Math.PI / 360), watcher.transform.rotation.y, 3);
     }
 
     [Fact]
