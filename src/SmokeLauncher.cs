@@ -13,6 +13,7 @@ public class SmokeLauncher : UnityEngine.MonoBehaviour
     public int myDirection;
     public int charge;
     public int grav;
+    private bool smoked;
     
     public SmokeLauncher()
     {
@@ -44,6 +45,12 @@ public class SmokeLauncher : UnityEngine.MonoBehaviour
     
     public virtual void OnControllerColliderHit(UnityEngine.ControllerColliderHit hit)
     {
+        // Destroy takes effect at the end of the frame, so later hits in the same move are ignored.
+        if (this.smoked)
+        {
+            return;
+        }
+        this.smoked = true;
         // Spawns the smoke before Destroy so it can still use this object's position and rotation.
         UnityEngine.Object.Instantiate(this.smokeytreat, this.transform.position, this.transform.rotation);
         UnityEngine.Object.Destroy(this.gameObject);
