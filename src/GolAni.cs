@@ -51,15 +51,13 @@ public class GolAni : UnityEngine.MonoBehaviour
         if (targetZ >= ownZ)
         {
             this.mydirection = 1;
-            UnityEngine.Quaternion rotation = this.transform.rotation;
-            rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
+            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
             this.transform.rotation = rotation;
         }
         else
         {
             this.mydirection = 0;
-            UnityEngine.Quaternion rotation = this.transform.rotation;
-            rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
+            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
             this.transform.rotation = rotation;
         }
         if (!this.shooting)
