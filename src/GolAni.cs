@@ -51,14 +51,12 @@ public class GolAni : UnityEngine.MonoBehaviour
         if (targetZ >= ownZ)
         {
             this.mydirection = 1;
-            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
-            this.transform.rotation = rotation;
+            this.transform.rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
         }
         else
         {
             this.mydirection = 0;
-            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
-            this.transform.rotation = rotation;
+            this.transform.rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
         }
         if (!this.shooting)
         {
