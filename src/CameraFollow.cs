@@ -21,7 +21,7 @@ public class CameraFollow : UnityEngine.MonoBehaviour
         float targetZ = this.target.position.z;
         UnityEngine.Vector3 position = this.transform.position;
         // x is pinned to 22 regardless of the target, so the view stays side-on.
-        position.x = (float)distance;
+        position.x = distance;
         this.transform.position = position;
         if (this.yfollow)
         {

@@ -14,7 +14,7 @@ public class GolHit : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        if (((UnityEngine.Component)other).gameObject.tag == "Bomb")
+        if (other.gameObject.tag == "Bomb")
         {
             // Each trigger entry by a Bomb-tagged collider costs exactly one point.
             health = checked(health - 1);
@@ -27,8 +27,8 @@ public class GolHit : UnityEngine.MonoBehaviour
         {
             // Root position and rotation are used so the replacement stands in for the whole
             // object, which is then destroyed from its root.
-            UnityEngine.Object.Instantiate((UnityEngine.Object)replacewith, ((UnityEngine.Component)this).transform.root.position, ((UnityEngine.Component)this).transform.root.rotation);
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.root).gameObject);
+            UnityEngine.Object.Instantiate(replacewith, this.transform.root.position, this.transform.root.rotation);
+            UnityEngine.Object.Destroy(this.transform.root.gameObject);
         }
     }
 

@@ -68,7 +68,7 @@ public class HealthDisplay : UnityEngine.MonoBehaviour
     {
         // Reads "health" by name from the target's PlayerController component at runtime. The target
         // must have that component with that member.
-        object health = UnityScript.Lang.UnityRuntimeServices.GetProperty((object)this.target.GetComponent("PlayerController"), "health");
+        object health = UnityScript.Lang.UnityRuntimeServices.GetProperty(this.target.GetComponent("PlayerController"), "health");
         // The array index is the health value, so energy00 is health 0 and energy50 is health 50.
         // The slots must stay in this order.
         UnityEngine.Texture2D[] levels = new UnityEngine.Texture2D[]
@@ -89,7 +89,7 @@ public class HealthDisplay : UnityEngine.MonoBehaviour
         {
             // Only an exact match with a whole number from 0 to 50 picks a texture. Any other
             // value, such as 51, -1 or 12.5, leaves the previous texture showing.
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(health, (object)level))
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(health, level))
             {
                 this.energydisplay = levels[level];
             }

@@ -63,11 +63,11 @@ public class SmokeLauncher : UnityEngine.MonoBehaviour
         {
             // With charge 14 the forward speed is 12 + 7 = 19 units per second. The opposite
             // direction gives -19.
-            this.moveDirection.z = (float)this.launchDistance + (float)this.charge * 0.5F;
+            this.moveDirection.z = this.launchDistance + this.charge * 0.5f;
         }
         else
         {
-            this.moveDirection.z = (float)this.launchDistance - (float)this.charge * 0.5F;
+            this.moveDirection.z = this.launchDistance - this.charge * 0.5f;
         }
         if (this.myDirection == 1)
         {

@@ -11,7 +11,7 @@ public class TitleScreen : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GUI.skin = this.titleSkin;
 		// A full-screen box draws the title skin behind everything on each GUI pass.
-		UnityEngine.GUI.Box(new UnityEngine.Rect(((float) (0)), ((float) (0)), ((float) (UnityEngine.Screen.width)), ((float) (UnityEngine.Screen.height))), string.Empty);
+		UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), string.Empty);
 	}
 	
 	public virtual void Update()
