@@ -2,7 +2,7 @@ using Boo.Lang.Runtime;
 [System.Serializable]
 public class PlayerController : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.Vector3 moveDirection = new UnityEngine.Vector3((float) (0), (float) (0), (float) (0));
+	private UnityEngine.Vector3 moveDirection = new UnityEngine.Vector3(0f, 0f, 0f);
 	
 	public int speed = 14;
 	
@@ -88,15 +88,15 @@ public class PlayerController : UnityEngine.MonoBehaviour
 		{
 			// Turns 5 degrees per physics step, so a half turn takes 36 steps. The firing code in
 			// Update only allows shots once turning has settled at exactly 0 or 180.
-			this.transform.Rotate(((float) (0)), ((float) (5)), ((float) (0)));
-			this.turning = (int) (this.turning + 5);
+			this.transform.Rotate(0f, 5f, 0f);
+			this.turning = this.turning + 5;
 		}
 		if (this.myDirection == 1 && this.turning > 0)
 		{
-			this.transform.Rotate(((float) (0)), ((float) (- 5)), ((float) (0)));
-			this.turning = (int) (this.turning - 5);
+			this.transform.Rotate(0f, -5f, 0f);
+			this.turning = this.turning - 5;
 		}
-		UnityEngine.CharacterController charCon = ((UnityEngine.CharacterController) (this.GetComponent(typeof(UnityEngine.CharacterController))));
+		UnityEngine.CharacterController charCon = (UnityEngine.CharacterController)this.GetComponent(typeof(UnityEngine.CharacterController));
 		// press_z latches until Z is released, so holding Z gives one jump rather than a jump on
 		// every landing.
 		if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Z) && press_z == 0)
@@ -142,13 +142,13 @@ public class PlayerController : UnityEngine.MonoBehaviour
 		}
 		// While not falling, downward speed stays at -1, so the character keeps pressing into the
 		// ground and isGrounded stays true.
-		if (this.falling == 0 && this.moveDirection.y < - 1)
+		if (this.falling == 0 && this.moveDirection.y < -1)
 		{
-			this.moveDirection.y = - 1;
+			this.moveDirection.y = -1;
 		}
 		// Gravity is 1 unit/s per physics step while airborne. For example, a jump at 30 rises for
 		// about 30 steps.
-		this.moveDirection.y = (float) (this.moveDirection.y - this.grav);
+		this.moveDirection.y = this.moveDirection.y - this.grav;
 		if (this.hurt == 0)
 		{
 			if (this.jumping == 1)
@@ -176,7 +176,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				}
 				if (this.stationary == false && this.standTimer == 0)
 				{
-					this.moveDirection.z = (int) (0 - this.speed);
+					this.moveDirection.z = -this.speed;
 					this.myDirection = 0;
 					if (charCon.isGrounded)
 					{
@@ -186,7 +186,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					this.standTimer = (int) (this.standTimer - 1);
+					this.standTimer = this.standTimer - 1;
 				}
 			}
 			// This runs after the left-arrow check, so with both arrows held the right arrow sets
@@ -204,7 +204,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				}
 				if (this.stationary == false && this.standTimer == 0)
 				{
-					this.moveDirection.z = (int) (0 + this.speed);
+					this.moveDirection.z = this.speed;
 					this.myDirection = 1;
 					if (charCon.isGrounded)
 					{
@@ -214,7 +214,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					this.standTimer = (int) (this.standTimer - 1);
+					this.standTimer = this.standTimer - 1;
 				}
 			}
 			if (this.walking == 1 && !this.audio.isPlaying)
@@ -232,7 +232,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 			// With no arrow held, a grounded standing character drops back to stationary.
 			if (!UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow) && !UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow))
 			{
-				this.moveDirection.z = ((float) (0));
+				this.moveDirection.z = 0f;
 				if (this.jumping == 0 && this.falling == 0 && !this.stationary)
 				{
 					this.animation.CrossFade("Drop");
@@ -251,11 +251,11 @@ public class PlayerController : UnityEngine.MonoBehaviour
 			{
 				if (this.myDirection == 0)
 				{
-					this.moveDirection.z = ((int) (5));
+					this.moveDirection.z = 5f;
 				}
 				if (this.myDirection == 1)
 				{
-					this.moveDirection.z = ((int) (- 5));
+					this.moveDirection.z = -5f;
 				}
 			}
 			else
@@ -264,37 +264,33 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				this.animation.CrossFade("Drop");
 			}
 		}
-		charCon.Move((this.moveDirection * UnityEngine.Time.deltaTime));
+		charCon.Move(this.moveDirection * UnityEngine.Time.deltaTime);
 		if (this.falling == 1)
 		{
 			// wherewas is recorded in Update. This counts physics steps spent falling with no
 			// change in height since that frame.
-			if ((this.transform.position.y) == this.wherewas)
+			if (this.transform.position.y == this.wherewas)
 			{
 				++this.crud;
 			}
 		}
-		UnityEngine.Vector3 position;
-		position = this.transform.position;
+		UnityEngine.Vector3 position = this.transform.position;
 		// Pinning x to 0 keeps the character on the side-scrolling plane.
-		position.x = ((float) (0));
+		position.x = 0f;
 		this.transform.position = position;
 		if (this.stationary == true)
 		{
-			float roundedY;
 			// A stationary character is snapped to a whole-number height.
-			roundedY = UnityEngine.Mathf.Round((float) (this.transform.position.y));
-			UnityEngine.Vector3 stationaryPosition;
-			stationaryPosition = this.transform.position;
-			stationaryPosition.y = roundedY;
+			UnityEngine.Vector3 stationaryPosition = this.transform.position;
+			stationaryPosition.y = UnityEngine.Mathf.Round(this.transform.position.y);
 			this.transform.position = stationaryPosition;
 		}
 	}
 	
 	public virtual void Shoot()
 	{
-		UnityEngine.Transform instance = ((UnityEngine.Transform) ((object) UnityEngine.Object.Instantiate(this.mimicBomb, this.transform.position, this.transform.rotation)));
-		instance.transform.position = new UnityEngine.Vector3(((float) (0)), ((float) (0)), ((float) (1)));
+		UnityEngine.Transform instance = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.mimicBomb, this.transform.position, this.transform.rotation);
+		instance.transform.position = new UnityEngine.Vector3(0f, 0f, 1f);
 	}
 	
 	public virtual void OnControllerColliderHit(UnityEngine.ControllerColliderHit hit)
@@ -303,7 +299,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 		{
 			// Each enemy contact costs 3 health. From 50, the 17th hit takes health below zero,
 			// and Update then clamps it to 0.
-			this.health = (int) (this.health - 3);
+			this.health = this.health - 3;
 			this.animation.Play("Hurt");
 			this.hurt = 1;
 			if (this.hurt == 1)
@@ -315,26 +311,24 @@ public class PlayerController : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		UnityEngine.CharacterController charCon = ((UnityEngine.CharacterController) (this.GetComponent(typeof(UnityEngine.CharacterController))));
+		UnityEngine.CharacterController charCon = (UnityEngine.CharacterController)this.GetComponent(typeof(UnityEngine.CharacterController));
 		if (this.stationary == true)
 		{
 			// Dropped collider: height 4 with centre 2 puts its bottom at y = 0. Standing: 7.2
 			// with centre 3.7 puts its bottom at 0.1.
-			charCon.height = ((float) (4));
-			UnityEngine.Vector3 center;
-			center = charCon.center;
-			center.y = (float) (2);
+			charCon.height = 4f;
+			UnityEngine.Vector3 center = charCon.center;
+			center.y = 2f;
 			charCon.center = center;
 		}
 		else
 		{
-			charCon.height = ((float) (7.2));
-			UnityEngine.Vector3 center;
-			center = charCon.center;
-			center.y = ((float) (3.7));
+			charCon.height = 7.2f;
+			UnityEngine.Vector3 center = charCon.center;
+			center.y = 3.7f;
 			charCon.center = center;
 		}
-		this.wherewas = (float) (this.transform.position.y);
+		this.wherewas = this.transform.position.y;
 		// The lid is forced shut, with no close animation, while falling.
 		if (this.falling == 1)
 		{
@@ -365,11 +359,9 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				if (!UnityEngine.Input.GetKey(UnityEngine.KeyCode.X) && this.press_x == 1)
 				{
 					this.press_x = 0;
-					object instance;
-					instance = UnityEngine.Object.Instantiate(this.mimicBomb, this.transform.position, this.transform.rotation);
-					UnityEngine.Vector3 targetLoc;
+					object instance = UnityEngine.Object.Instantiate(this.mimicBomb, this.transform.position, this.transform.rotation);
 					// The bomb appears 2 units above the player's origin.
-					targetLoc = new UnityEngine.Vector3((float) (this.transform.position.x), ((float) (this.transform.position.y + 2)), (float) (this.transform.position.z));
+					UnityEngine.Vector3 targetLoc = new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 2, this.transform.position.z);
 					RuntimeServices.SetProperty(UnityScript.Lang.UnityRuntimeServices.GetProperty(instance, "transform"), "position", targetLoc);
 					// charge and myDirection are set late-bound on the component named
 					// "SmokeLauncher", so that component must expose these members under these exact
@@ -392,7 +384,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				}
 				if (!UnityEngine.Input.GetKey(UnityEngine.KeyCode.X) && this.press_x == 0 && this.lidtimer > 0)
 				{
-					this.lidtimer = (int) (this.lidtimer - 1);
+					this.lidtimer = this.lidtimer - 1;
 				}
 			}
 		}
@@ -405,11 +397,11 @@ public class PlayerController : UnityEngine.MonoBehaviour
 		}
 		if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.T))
 		{
-			this.health = (int) (this.health + 1);
+			this.health = this.health + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Y))
 		{
-			this.health = (int) (this.health - 1);
+			this.health = this.health - 1;
 		}
 		// Health is kept between 0 and 50 after every change in this frame.
 		if (this.health < 0)
@@ -421,7 +413,7 @@ public class PlayerController : UnityEngine.MonoBehaviour
 			this.health = 50;
 		}
 		// Falling below y = -30 reloads the first scene, as does F8.
-		if (this.transform.position.y < - 30)
+		if (this.transform.position.y < -30)
 		{
 			this.ResetGame();
 		}
