@@ -6,12 +6,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The game's jobs, played with keys on the scenes that the example builds, as the program runs them.</summary>
-public class JobTests
+/// <summary>What the game does, played with keys on the scenes that the example builds, as the program runs them.</summary>
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Game.Start("debug1");
