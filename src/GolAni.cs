@@ -34,15 +34,13 @@ public class GolAni : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        // Rotates 5 degrees per frame, so a full 180-degree turn takes 36 frames.
+        // Turns 5 degrees per frame, so a full 180-degree turn takes 36 frames.
         if (0 == this.mydirection && this.turning < 180)
         {
-            this.transform.Rotate(0f, 5f, 0f);
             this.turning = checked(this.turning + 5);
         }
         if (1 == this.mydirection && 0 < this.turning)
         {
-            this.transform.Rotate(0f, -5f, 0f);
             this.turning = checked(this.turning - 5);
         }
         float targetZ = this.target.position.z;
@@ -51,13 +49,12 @@ public class GolAni : UnityEngine.MonoBehaviour
         if (targetZ >= ownZ)
         {
             this.mydirection = 1;
-            this.transform.rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
         }
         else
         {
             this.mydirection = 0;
-            this.transform.rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
         }
+        this.transform.rotation = UnityEngine.Quaternion.Euler(0f, this.turning, 0f);
         if (!this.shooting)
         {
             this.StopShooting();
